@@ -1057,6 +1057,15 @@ public class Inventory : MonoBehaviour {
          CameraMov.IsSurvival = true;
         StartCoroutine(AsynchronousLoad(2));
         }
+    /// <summary>
+    /// Called by MissionsButton. GameManager then plays the stored MissionNo; scene 1 is the
+    /// story level.
+    /// </summary>
+    public void missionMode()
+        {
+         CameraMov.IsSurvival = false;
+        StartCoroutine(AsynchronousLoad(1));
+        }
       IEnumerator AsynchronousLoad(int sceneIndex)
     {
         LoadingScreen.gameObject.SetActive(true);

@@ -36,7 +36,7 @@ public class SurvivalManager : MonoBehaviour {
 
 			}
 			
-			PlayerPrefs.SetInt("MissionRewardCoins",500*number);
+			PlayerPrefs.SetInt("RewardAmount",500*number);
 			
 			
 		}

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,8 +35,7 @@ public class GameTests
     string Story(int mission)
     {
         PlayerPrefs.SetInt("MissionNo", mission);
-        SceneManager.LoadSceneAsync(1);
-        return host.Frames();
+        return Play("Inventory.missionMode");
     }
 
     string Survival() => Play("CameraMov.SurvivalYes", "Inventory.survivalMode");
@@ -217,6 +215,16 @@ public class GameTests
     }
 
     [Fact]
+    public void TheMissionsButtonOpensTheStoredMission()
+    {
+        var screen = Play("Inventory.missionMode");
+        Assert.StartsWith("--- scene 1 ---", screen);
+        Assert.True(Shows(screen, "Mission1"));
+        screen = Play("set GameManager.EnemiesLeft 0", "wait 1", "GameManager.NextMission", "Inventory.missionMode");
+        Assert.True(Shows(screen, "Mission2") && !Shows(screen, "Mission1"));
+    }
+
+    [Fact]
     public void MissionOneRunsTheIntroCameraThenPlacesThePlayerThenTheTutorial()
     {
         var screen = Story(1);
@@ -238,6 +246,7 @@ public class GameTests
         Assert.Contains("Weapon 10 in hand", Printed());
         Assert.True(Piece<WeaponBehavior>("Guns9").haveWeapon);
         Assert.True(Shows(screen, "Mission6") && Shows(screen, "FPS at (60, 0, 0)") && !Shows(screen, "SwapButton"));
+        Play("GameManager.Home");
         screen = Story(8);
         Assert.Contains("Weapon 14 in hand", Printed());
         Assert.True(Piece<WeaponBehavior>("Guns8").haveWeapon);
@@ -392,5 +401,14 @@ public class GameTests
         Assert.Equal(4, PlayerPrefs.GetInt("SurvivalEnemies"));
         screen = Play("GameManager.NextMission");
         Assert.True(Shows(screen, "Stage: WAVE : 2") && Shows(screen, "EnemiesLeftText: 4"));
+    }
+
+    [Fact]
+    public void AWonSecondWavePaysItsRewardAnd500()
+    {
+        PlayerPrefs.SetInt("SurvivalEnemies", 4);
+        Assert.True(Shows(Survival(), "Stage: WAVE : 2"));
+        Play("set GameManager.EnemiesLeft 0", "wait 1");
+        Assert.Equal(1000 + 500, Coins);
     }
 }
