@@ -25,7 +25,7 @@ public class Host
     {
         var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 2 && words[0] == "wait")
-            for (float passed = 0; passed < float.Parse(words[1], CultureInfo.InvariantCulture); passed += Engine.FrameSeconds)
+            for (int frames = (int)Math.Ceiling(float.Parse(words[1], CultureInfo.InvariantCulture) / Engine.FrameSeconds); frames > 0; frames--)
                 Engine.Frame();
         else if (words.Length == 2 && words[0] == "set")
             Set(words[1].Split(' ', 2));
