@@ -379,7 +379,7 @@ public class GameManager : MonoBehaviour {
         {
             showads();
         }
-		Invoke ("SavePrefs", 0f);
+		SavePrefs ();
         Application.Quit();
     }
 

@@ -225,6 +225,9 @@ public class Inventory : MonoBehaviour {
         WeaponBuyButton.gameObject.SetActive(true);
         WeaponUpgradeButton.gameObject.SetActive(false);
       }
+        // A part's price shown from the last weapon follows the new one.
+        if (UpgradeBuyButton.gameObject.activeSelf)
+            SelectedWeaponPartForUpgrade (WeaponPartId);
 
 	}
 

@@ -118,7 +118,7 @@ namespace UnityEngine
             file = path;
             if (path != null && File.Exists(path))
                 foreach (var fields in File.ReadAllLines(path).Select(line => line.Split('\t')))
-                    values[fields[1]] = fields[0] == "f" ? float.Parse(fields[2], CultureInfo.InvariantCulture) : int.Parse(fields[2], CultureInfo.InvariantCulture);
+                    values[fields[1]] = fields[0] == "f" ? (object)float.Parse(fields[2], CultureInfo.InvariantCulture) : int.Parse(fields[2], CultureInfo.InvariantCulture);
         }
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
@@ -142,7 +142,7 @@ namespace UnityEngine
     public static class Application
     {
         public static int loadedLevel;
-        /// <summary>For the host: set by Quit, which ends the run.</summary>
+        /// <summary>For the host: set by Quit, which ends the run; the player runs no frame after it.</summary>
         public static bool quitRequested;
 
         public static void OpenURL(string url) => Console.WriteLine("Opening " + url);
@@ -223,6 +223,8 @@ namespace UnityEngine
         /// <summary>One frame: the load goes on, then Start once and Update on each active script, then due timed calls and coroutine steps.</summary>
         public static void Frame()
         {
+            if (Application.quitRequested)
+                return;
             frame++;
             time += FrameSeconds * Time.timeScale;
             if (loading != null && loading.progress < 0.9f)

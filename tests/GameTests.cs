@@ -157,6 +157,10 @@ public class GameTests
         var screen = Play("Inventory.UpgradeWeapon");
         Assert.Equal(860, Coins);
         Assert.Equal("DmgSlider: 15 BulletsSlider: 30 RangeSlider: 50 ClipSlider: 12 FRateSlider: 1", Sliders(screen));
+        PlayerPrefs.SetInt("WeaponBought2", 1);
+        Assert.True(Shows(Play("Inventory.SelectWeapon 2"), "UpgradePriceText: 280"));
+        Play("Inventory.UpgradeWeapon");
+        Assert.Equal(580, Coins);
     }
 
     [Fact]
