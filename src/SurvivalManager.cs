@@ -21,22 +21,22 @@ public class SurvivalManager : MonoBehaviour {
 			int spawner=Random.Range(0,Spawners.Length);
 			
 			Spawners[spawner].SetActive(true);
-			int t=PlayerPrefs.GetInt("SurvivalEnemies",2);
+			int enemies=PlayerPrefs.GetInt("SurvivalEnemies",2);
 			
 			// Two stored enemies per wave, rounded down: the default 2 gives wave 1, and 7 gives
 			// wave 3 with a 1500 coin reward.
-			int number=t/2;
+			int wave=enemies/2;
 			
 			Stage.gameObject.SetActive(true);
-			Stage.text="WAVE : "+number;
+			Stage.text="WAVE : "+wave;
 			
 			if(GoogleAnalytics.instance){
 
-				GoogleAnalytics.instance.LogScreen("STAGE NO : "+number);
+				GoogleAnalytics.instance.LogScreen("STAGE NO : "+wave);
 
 			}
 			
-			PlayerPrefs.SetInt("RewardAmount",500*number);
+			PlayerPrefs.SetInt("RewardAmount",500*wave);
 			
 			
 		}
