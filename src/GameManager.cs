@@ -13,7 +13,7 @@ public class GameManager : MonoBehaviour {
     public bool count;
     public GameObject OutOfAmmoPanel;
     public static bool IsRefill = false;
-    bool toggle;
+    bool outAmmoScheduled;
 	public GameObject light;
 	int answer;
 	public GameObject RunButton;
@@ -52,7 +52,7 @@ public class GameManager : MonoBehaviour {
 
 	public Text TimerText;
 	int seconds = 60;
-	int number = 60;
+	int secondsPerMinute = 60;
 	public GameObject RestartButton;
     // Use this for initialization
     public GameObject TutorialHolder;
@@ -181,9 +181,9 @@ public class GameManager : MonoBehaviour {
 			GrenadeIcon.gameObject.SetActive (true);
 		}
 		if (MissionNo == 5) {
-			// With number at 60 this splits the countdown into minutes and seconds: 75 shows
-			// "1:15" and 60 shows "1:0".
-			TimerText.text = "" + (seconds / number) + ":" + (seconds % number);	// converts seconds to minutes and seconds
+			// With secondsPerMinute at 60 this splits the countdown into minutes and seconds:
+			// 75 shows "1:15" and 60 shows "1:0".
+			TimerText.text = "" + (seconds / secondsPerMinute) + ":" + (seconds % secondsPerMinute);	// converts seconds to minutes and seconds
 		}
 		if (seconds == 0 && MissionNo == 5) {			
 			GameOver = true;
@@ -194,10 +194,10 @@ public class GameManager : MonoBehaviour {
 			Invoke ("RemoveHeadShot", 0.5f);
 		}
 		 health = FPS.GetComponentInChildren<FPSPlayer> ().hitPoints;
-		float health1 = FPS.GetComponent<FPSPlayer> ().hitPoints;
+		float hitPoints = FPS.GetComponent<FPSPlayer> ().hitPoints;
 		// Assumes 100 hit points is full health, so 75 fills the bar three quarters.
-		healthimage.fillAmount = health1 / 100f;
-		HealthText.text = Mathf.Floor(health1).ToString();
+		healthimage.fillAmount = hitPoints / 100f;
+		HealthText.text = Mathf.Floor(hitPoints).ToString();
 	 	EnemiesLeftText.text =  ""+ EnemiesLeft;
 
 		if (MissionStart) {				
@@ -467,23 +467,23 @@ public class GameManager : MonoBehaviour {
         Time.timeScale = 1;
     }
     /// <summary>
-    /// This reschedules itself every 5 seconds for the life of the scene. Setting toggle means
-    /// OutAmmo is scheduled at most once per load.
+    /// This reschedules itself every 5 seconds for the life of the scene. Setting
+    /// outAmmoScheduled means OutAmmo is scheduled at most once per load.
     /// </summary>
     public void Refill()
     {
         Invoke("Refill", 5f);
-        if (IsRefill && !toggle)
+        if (IsRefill && !outAmmoScheduled)
         {
             if (!CameraMov.IsSurvival && PlayerPrefs.GetInt("MissionNo", 1) != 1)
             {
                 Invoke("OutAmmo", 5f);
-                toggle = true;
+                outAmmoScheduled = true;
             }
             else
             {
                 Invoke("OutAmmo", 5f);
-                toggle = true;
+                outAmmoScheduled = true;
             }
         }
     }
