@@ -100,10 +100,8 @@ public class CameraMov : MonoBehaviour {
 			
 			
 			
-			int temp=PlayerPrefs.GetInt("CoinsCount",0)-SurvivalModePrice;
-			
 			PlayerPrefs.SetInt("Survival",1);
-			PlayerPrefs.SetInt("CoinsCount",temp);
+			PlayerPrefs.SetInt("CoinsCount",PlayerPrefs.GetInt("CoinsCount",0)-SurvivalModePrice);
 			
 			ModePanel.gameObject.SetActive(false);
 			Menu.gameObject.SetActive(false);
