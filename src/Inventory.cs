@@ -1020,7 +1020,7 @@ public class Inventory : MonoBehaviour {
     public void ShowUnityAd(string zone = "rewardedVideo")
     {
         ShowOptions options = new ShowOptions();
-        options.resultCallback = AdCallbackhanler;
+        options.resultCallback = AdCallbackHandler;
         if (Advertisement.IsReady(zone)&& Advertisement.isInitialized)
       {
         Advertisement.Show(zone, options);
@@ -1032,7 +1032,7 @@ public class Inventory : MonoBehaviour {
     /// Only a finished ad pays. It adds 200 coins, so 150 becomes 350, and saves at once so
     /// Update's reload keeps the new total.
     /// </summary>
-    void AdCallbackhanler(ShowResult optionsResult)
+    void AdCallbackHandler(ShowResult optionsResult)
     {
         switch (optionsResult)
         {
